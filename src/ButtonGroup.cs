@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class ButtonGroup : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void Rate () {
+		SingletonMonoBehavior<HWManager>.Instance.OpenRateUrl();
+	}
+
+	public void Rank () {
+		SingletonMonoBehavior<HWManager>.Instance.OpenRankUrl();
+	}
+
+	public void More () {
+		SingletonMonoBehavior<HWManager>.Instance.OpenMoreUrl();
+	}
+
+	public void Reward () {
+        // Set the callback before showing, since either network invokes it on reward; each press
+        // replaces the earlier one.
+        Singleton<AdManager>.Instance.CompleteRewardedAd = CompleteRewardedAd;
+        Singleton<AdManager>.Instance.GameReward();
+	}
+    public void CompleteRewardedAd() {
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 200);
+    }
+}

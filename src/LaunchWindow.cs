@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Window with no behaviour of its own beyond the base wrapper.
+/// </summary>
+public class LaunchWindow : BaseWindowWrapper<LaunchWindow>
+{
+   
+}
