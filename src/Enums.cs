@@ -1,0 +1,59 @@
+namespace Enums
+{
+    public enum PlayerType
+    {
+        Blue,
+        Red,
+    }
+
+    /// <summary>
+    /// Rotate must stay 0: HookView.Hook fires only from the value 0.
+    /// </summary>
+    public enum HookState
+    {
+        Rotate,
+        Shoot,
+        Back,
+        Wait,
+    }
+
+    public enum LinkState
+    {
+        None,
+        Grow,
+        Active,
+        Wait,
+    }
+
+    public enum ResState
+    {
+        Stop,
+        Move,
+    }
+
+    public enum TagType
+    {
+        HookHead,
+        CraftHead,
+        Line,
+        Res,
+        Limit,
+    }
+
+    public enum SendType
+    {
+        HookHeadHitRes,
+        HookHeadHitLimit,
+        CraftHeadHitLine,
+        LinkStart,
+        LinkEnd,
+        HpChange,
+    }
+
+    public enum AnimType
+    {
+        Idle,
+        Happy,
+        Angry,
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RefLanguage
+{
+    public static SystemLanguage CurLang;
+}
