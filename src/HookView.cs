@@ -178,13 +178,6 @@ public class HookView
 
     public void UpdateHandle(float dt)
     {
-
-        // This runs in addition to the switch below, for whichever state has underlying value 0.
-        if (hookState == 0)
-        {
-            UpdateRotation(dt);
-        }
-
         switch (hookState)
         {
             case HookState.Rotate:

@@ -298,10 +298,12 @@ public class LinkView
     /// </summary>
     public void Break(bool needCheck = true,bool playAnim = true)
     {
+        LinkState oldState = linkState;
         linkState = LinkState.None;
         // Resetting the timer restarts HideHandle's shrink.
         curHideTime = 0;
-        if (this.linkState == LinkState.Grow&& needCheck)
+        // A growing link that breaks sends its owner's hook home.
+        if (oldState == LinkState.Grow && needCheck)
         {
             if (playerType == PlayerType.Blue)
             {

@@ -26,12 +26,9 @@ public class StartWindow : BaseWindowWrapper<StartWindow>
     }
 
 
-    /// <summary>
-    /// The start listener added in InitMsg is never removed here.
-    /// </summary>
     protected override void ClearMsg()
     {
-
+        btnStart.onClick.RemoveListener(OnStartClick);
     }
 
     void OnStartClick()
