@@ -41,6 +41,7 @@ public class AdManager : Singleton<AdManager>
     public void Init(int _Interval)
     {
         Interval = _Interval;
+        ad = admob.Admob.Instance();
     }
 
     /// <summary>
@@ -57,7 +58,11 @@ public class AdManager : Singleton<AdManager>
         }
     }
 
+    /// <summary>
+    /// Resets the rewarded retry budget on each request, as GameOver does for interstitials.
+    /// </summary>
     public void GameReward () {
+        RewardvideolFailedLoadCount = 0;
         ShowUnityRewardedVideo();
     }
 

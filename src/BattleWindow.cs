@@ -378,6 +378,11 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
     void UpdateResTransfer()
     {
         //先判定是否胜利
+        // Decided once: the result stays shown, and nothing more is drained, until Restart or Back.
+        if (BaseWindowWrapper<ResultWindow>.Instance.gameObject.activeSelf)
+        {
+            return;
+        }
 
         if (bluePlayer.GetRes() > 499.9)
         {
@@ -452,7 +457,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
     }
 
     /// <summary>
-    /// Floods outward from both player nodes over non-Wait links in either direction. Any non-Wait
+    /// Floods outward from both player nodes over unbroken links in either direction. Any unbroken
     /// link not reached is broken, and a hook whose node was not reached respawns. The flood
     /// ignores sides, so a link joined to the other player's network counts as rooted.
     /// </summary>
@@ -476,7 +481,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
             for (int i = 0; i < linkList.Count; i++)
             {
                 LinkView link = linkList[i];
-                if (link.linkState == LinkState.Wait)
+                if (link.linkState == LinkState.None)
                     continue;
 
                 if (nodeDic.ContainsKey(link.startNode.sid))
@@ -513,7 +518,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
         for (int i = 0; i < linkList.Count; i++)
         {
             LinkView link = linkList[i];
-            if (link.linkState == LinkState.Wait)
+            if (link.linkState == LinkState.None)
                 continue;
 
             if (!linkDic.ContainsKey(link.sid))
@@ -541,7 +546,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
     }
 
     /// <summary>
-    /// Returns true if following links backwards by start node reaches a player. Wait links are
+    /// Returns true if following links backwards by start node reaches a player. Broken links are
     /// skipped.
     /// </summary>
     bool LinkRoot(LinkView curLink)
@@ -554,7 +559,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
         for (int i = 0; i < linkList.Count; i++)
         {
             LinkView tempLink = linkList[i];
-            if (tempLink.linkState == LinkState.Wait)
+            if (tempLink.linkState == LinkState.None)
                 continue;
             if (tempLink.endNode.sid == curLink.startNode.sid)
             {
@@ -569,10 +574,16 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
     }
 
     /// <summary>
-    /// Red's automatic hook runs after both hooks update and before transfers.
+    /// Red's automatic hook runs after both hooks update and before transfers. Nothing runs while
+    /// paused.
     /// </summary>
     private void Update()
     {
+        if (pause)
+        {
+            return;
+        }
+
         bluePlayer.UpdateHandle(Time.deltaTime);
         blueHook.UpdateHandle(Time.deltaTime);
         redPlayer.UpdateHandle(Time.deltaTime);
@@ -673,7 +684,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
     
 
     /// <summary>
-    /// A link joining the same two nodes as an existing non-Wait link is created in Wait state.
+    /// A link joining the same two nodes as an existing unbroken link is dropped when it arrives.
     /// This applies in either direction and whichever side owns the existing link.
     /// </summary>
     public void AddLine(PlayerType playerType, NodeView startView, NodeView endView)
@@ -685,7 +696,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
         for (int i = 0; i < linkList.Count; i++)
         {
             LinkView view = linkList[i];
-            if (view.linkState == LinkState.Wait)
+            if (view.linkState == LinkState.None)
                 continue;
             if ((view.startNode.sid == startView.sid && view.endNode.sid == endView.sid) ||
                 (view.startNode.sid == endView.sid && view.endNode.sid == startView.sid))

@@ -22,7 +22,6 @@ namespace Enums
         None,
         Grow,
         Active,
-        Wait,
     }
 
     public enum ResState

@@ -164,6 +164,9 @@ public class JobTests
         Assert.Equal(1, World.Count(log, "Social: report 880 to Score"));
         Assert.Equal(1, World.Count(log, "GameOver"));
         Assert.True(battle.pause);
+        Assert.Equal(0, GameObject.Find("BattleWindow/imgCloudLeft").transform.localPosition.x);
+        Host.Frame(KeyCode.S);
+        Assert.Equal(HookState.Rotate, battle.blueHook.hookState);
     }
 
     [Fact]
@@ -176,12 +179,16 @@ public class JobTests
         Assert.False(ResultWindow.Instance.gameObject.activeSelf);
         Assert.True(battle.gameObject.activeSelf);
         Assert.Equal(0, battle.bluePlayer.GetRes());
+        World.Wait(2.1f);
+        Host.Frame(KeyCode.S);
+        Assert.Equal(HookState.Shoot, battle.blueHook.hookState);
         battle.bluePlayer.AddRes(499.95f);
         World.Wait(0.1f);
         World.Click("ResultWindow/btnBack");
         Assert.False(ResultWindow.Instance.gameObject.activeSelf);
         Assert.False(battle.gameObject.activeSelf);
         Assert.True(StartWindow.Instance.gameObject.activeSelf);
+        World.Wait(2);
     }
 
     [Fact]

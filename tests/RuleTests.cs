@@ -45,8 +45,8 @@ public class RuleTests
         battle = World.Battle(false);
         battle.AddLine(PlayerType.Red, battle.redPlayer, battle.resList[9]);
         World.Wait(1.7f);
-        battle.AddLine(PlayerType.Blue, battle.resList[13], battle.resList[9]);
-        World.Wait(0.7f);
+        battle.AddLine(PlayerType.Blue, battle.bluePlayer, battle.resList[9]);
+        World.Wait(1.7f);
         Assert.Equal(3, battle.blueHook.hp);
         Assert.Same(battle.resList[9], battle.blueHook.parentNode);
     }
@@ -79,7 +79,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void NodeFeedsEachSideOncePerFrameAndATwinLinkIsDropped()
+    public void NodeFeedsEachSideOncePerFrameAndATwinOfALiveLinkIsDropped()
     {
         BattleWindow battle = World.Battle(false);
         battle.AddLine(PlayerType.Blue, battle.bluePlayer, battle.resList[1]);
@@ -91,10 +91,15 @@ public class RuleTests
         Assert.Equal(store + 60 * 0.035f, battle.bluePlayer.GetRes(), 3);
 
         battle.AddLine(PlayerType.Red, battle.bluePlayer, battle.resList[1]);
-        World.Wait(1);
-        Assert.Same(battle.resList[1], battle.redHook.parentNode);
-        World.Wait(0.5f);
+        World.Wait(1.5f);
+        Assert.Same(battle.redPlayer, battle.redHook.parentNode);
         Assert.Equal(0, battle.redPlayer.GetRes());
+
+        battle.AddLine(PlayerType.Blue, battle.bluePlayer, battle.resList[1]);
+        World.Wait(1);
+        store = battle.bluePlayer.GetRes();
+        World.Wait(0.5f);
+        Assert.True(battle.bluePlayer.GetRes() > store);
     }
 
     [Fact]
@@ -117,6 +122,9 @@ public class RuleTests
         admob.Admob.hasAds = false;
         ads.GameOver();
         string log = World.Capture(ads.GameOver);
+        AdManager unityOnly = new AdManager();
+        unityOnly.Init(1);
+        unityOnly.GameOver();
         Advertisement.hasAds = true;
         admob.Admob.hasAds = true;
         Assert.Equal(3, World.Count(log, "Unity Ads: no video ready"));
@@ -133,9 +141,12 @@ public class RuleTests
         buttons.Reward();
         Assert.Equal(coins + 200, PlayerPrefs.GetInt("Coins"));
         buttons.Reward();
-        Advertisement.hasAds = true;
-        admob.Admob.hasAds = true;
         Assert.Equal(coins + 200, PlayerPrefs.GetInt("Coins"));
+        admob.Admob.hasAds = true;
+        admob.Admob.Instance().loadRewardedVideo("");
+        buttons.Reward();
+        Advertisement.hasAds = true;
+        Assert.Equal(coins + 400, PlayerPrefs.GetInt("Coins"));
     }
 
     [Fact]

@@ -67,6 +67,11 @@ static class World
         BattleWindow battle = BattleWindow.Instance;
         battle.Restart();
         battle.resList.ForEach(res => res.gameObject.layer = redPlays ? 8 : 0);
+        // After a match that ended, play waits for the clouds to open.
+        for (int frame = 0; battle.pause && frame < 200; frame++)
+        {
+            Host.Frame();
+        }
         return battle;
     }
 }
