@@ -188,6 +188,7 @@ public class JobTests
         Assert.False(ResultWindow.Instance.gameObject.activeSelf);
         Assert.False(battle.gameObject.activeSelf);
         Assert.True(StartWindow.Instance.gameObject.activeSelf);
+        // The clouds finish closing here, not in the next test's match.
         World.Wait(2);
     }
 

@@ -141,11 +141,12 @@ public class RuleTests
         buttons.Reward();
         Assert.Equal(coins + 200, PlayerPrefs.GetInt("Coins"));
         buttons.Reward();
-        Assert.Equal(coins + 200, PlayerPrefs.GetInt("Coins"));
+        int withoutAView = PlayerPrefs.GetInt("Coins");
         admob.Admob.hasAds = true;
         admob.Admob.Instance().loadRewardedVideo("");
         buttons.Reward();
         Advertisement.hasAds = true;
+        Assert.Equal(coins + 200, withoutAView);
         Assert.Equal(coins + 400, PlayerPrefs.GetInt("Coins"));
     }
 
