@@ -13,7 +13,7 @@ public class AdManager : Singleton<AdManager>
     const string placementVideo = "video";
     const string placementRewardedVideo = "rewardedVideo";
     private int InterstitialFailedLoadCount = 0;
-    private int RewardvideolFailedLoadCount = 0;
+    private int RewardVideoFailedLoadCount = 0;
 
     private const int MaxTry = 4;
 
@@ -62,7 +62,7 @@ public class AdManager : Singleton<AdManager>
     /// Resets the rewarded retry budget on each request, as GameOver does for interstitials.
     /// </summary>
     public void GameReward () {
-        RewardvideolFailedLoadCount = 0;
+        RewardVideoFailedLoadCount = 0;
         ShowUnityRewardedVideo();
     }
 
@@ -99,8 +99,8 @@ public class AdManager : Singleton<AdManager>
             Debug.LogWarning("HandleOnAdRewarded");
             CompleteRewardedAd();
         }
-        if (eventName == admob.AdmobEvent.onAdFailedToLoad && RewardvideolFailedLoadCount <= MaxTry) {
-            RewardvideolFailedLoadCount++;
+        if (eventName == admob.AdmobEvent.onAdFailedToLoad && RewardVideoFailedLoadCount <= MaxTry) {
+            RewardVideoFailedLoadCount++;
             ad.loadRewardedVideo(rewardvideoId);
         }
     }
@@ -120,8 +120,8 @@ public class AdManager : Singleton<AdManager>
             ad.showRewardedVideo();
 			Debug.LogWarning ("ShowRewardedVideo");
         }else {
-            if (RewardvideolFailedLoadCount <= MaxTry) {
-                RewardvideolFailedLoadCount++;
+            if (RewardVideoFailedLoadCount <= MaxTry) {
+                RewardVideoFailedLoadCount++;
                 ShowUnityRewardedVideo();
             }
         }
@@ -150,8 +150,8 @@ public class AdManager : Singleton<AdManager>
             Advertisement.Show(placementRewardedVideo, options);
         } else {
             // Same bounded hand-off as the interstitial path, using the rewarded counter.
-            if (RewardvideolFailedLoadCount <= MaxTry) {
-                RewardvideolFailedLoadCount++;
+            if (RewardVideoFailedLoadCount <= MaxTry) {
+                RewardVideoFailedLoadCount++;
                 ShowAdmobRewardAd();
             }
         }

@@ -59,7 +59,7 @@ public class AutoHook
         // to 5% per call.
         int number = Random.Range(1, 101);
 
-        Transform NodeHookHead = AutoHookControl.GetCurrentTranform();
+        Transform NodeHookHead = AutoHookControl.GetCurrentTransform();
 
 
         // Index 0 is the root's own Transform, so [1] is the first descendant. This throws if the

@@ -355,7 +355,7 @@ public class HookView
 
     }
 
-    public Transform GetCurrentTranform()
+    public Transform GetCurrentTransform()
     {
 
         return gameObject.transform;

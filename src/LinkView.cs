@@ -14,7 +14,7 @@ public class LinkView
     Image imgHead;
     Image imgRes;
     public LinkState linkState;
-    Image imglight;
+    Image imgLight;
     public PlayerType playerType;
     
     public NodeView startNode;
@@ -69,7 +69,7 @@ public class LinkView
         imgLine = gameObject.GetComponent<Image>();
         imgHead = Util.GetChildControl<Image>(gameObject, "imgHead");
         imgRes = Util.GetChildControl<Image>(gameObject, "imgRes");
-        imglight = Util.GetChildControl<Image>(gameObject, "imgLight");
+        imgLight = Util.GetChildControl<Image>(gameObject, "imgLight");
         linkState = LinkState.None;
 
         boxCollider = Util.AddMissingComponent<BoxCollider2D>(gameObject);
@@ -198,7 +198,7 @@ public class LinkView
 
 
         rect.sizeDelta = new Vector2(rect.sizeDelta.x, height);
-        Util.SetAlpha(imglight, alpha);
+        Util.SetAlpha(imgLight, alpha);
 
         curHideTime += dt;
         if(curHideTime >= hideTime){

@@ -59,21 +59,21 @@ public class ResultWindow : BaseWindowWrapper<ResultWindow>
     /// <summary>
     /// Call this rather than opening the window directly, so text and images are set first.
     /// </summary>
-    public void OpenWindow(bool blueWin,int scroe)
+    public void OpenWindow(bool blueWin,int score)
     {
         if (blueWin)
         {
             // Only a strictly higher win score counts; ties and losses never store or upload.
-            if (scroe > PlayerPrefs.GetInt("Score", 0))
+            if (score > PlayerPrefs.GetInt("Score", 0))
             {
-                PlayerPrefs.SetInt("Score", scroe);
+                PlayerPrefs.SetInt("Score", score);
                 // Upload happens only alongside a new local record, so each record is sent once.
-                LeaderboardManager.Instance.UploadScore(scroe);
+                LeaderboardManager.Instance.UploadScore(score);
             }
             
 
             // Reads the stored best after any update, so a new record shows as both scores.
-            Util.SetText(ScoreText, "本次得分："+ scroe + "  最高分："+ PlayerPrefs.GetInt("Score",0));
+            Util.SetText(ScoreText, "本次得分："+ score + "  最高分："+ PlayerPrefs.GetInt("Score",0));
         }
         else
         {

@@ -57,7 +57,7 @@ public class JobTests
         World.Wait(0.7f);
         Assert.Same(battle.resList[1], battle.blueHook.parentNode);
         World.Wait(1);
-        Assert.True(battle.blueHook.GetCurrentTranform().right.x < 0);
+        Assert.True(battle.blueHook.GetCurrentTransform().right.x < 0);
     }
 
     [Fact]

@@ -14,7 +14,7 @@ public class RuleTests
     {
         BattleWindow battle = World.Battle(false);
         World.Wait(0.3f);
-        Vector3 right = battle.blueHook.GetCurrentTranform().right;
+        Vector3 right = battle.blueHook.GetCurrentTransform().right;
         Assert.Equal(45, System.MathF.Atan2(right.y, right.x) * Mathf.Rad2Deg, 0);
     }
 
