@@ -9,9 +9,9 @@ public class AutoHook
 
     private HookView AutoHookControl;
 
-    private GameObject MainWindow;
+    private GameObject battleWindow;
 
-    HpProxy HookHead;
+    HpProxy hookHp;
 
     //难度系数为百分之几
     private int difficulty;
@@ -22,12 +22,12 @@ public class AutoHook
     //自己的分数
     private float redScore;
 
-    public AutoHook(GameObject _gameObject, HookView _AutoHookControl, HpProxy _HookHead)
+    public AutoHook(GameObject _gameObject, HookView _AutoHookControl, HpProxy _hookHp)
     {
 
-        this.MainWindow = _gameObject;
+        this.battleWindow = _gameObject;
         this.AutoHookControl = _AutoHookControl;
-        this.HookHead = _HookHead;
+        this.hookHp = _hookHp;
 
         // Reseeds Unity's shared generator, which every other Random caller also uses. Only 60
         // seeds are possible, one per second value.
@@ -59,12 +59,12 @@ public class AutoHook
         // to 5% per call.
         int number = Random.Range(1, 101);
 
-        Transform NodeHookHead = AutoHookControl.GetCurrentTransform();
+        Transform hookTransform = AutoHookControl.GetCurrentTransform();
 
 
         // Index 0 is the root's own Transform, so [1] is the first descendant. This throws if the
         // hook has no child.
-        Transform hookHeadTransform = NodeHookHead.GetComponentsInChildren<Transform>()[1];
+        Transform hookHeadTransform = hookTransform.GetComponentsInChildren<Transform>()[1];
 
         Vector3 rayDirection = AutoHookControl.GetCurrentRotation() * new Vector3(5, 0, 0);
 

@@ -530,14 +530,14 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
 
         for (int i = 0; i < resList.Count; i++)
         {
-            ResView res1 = resList[i];
-            if (!nodeDic.ContainsKey(res1.sid))
+            ResView resView = resList[i];
+            if (!nodeDic.ContainsKey(resView.sid))
             {
-                if (res1.sid == blueHook.parentNode.sid)
+                if (resView.sid == blueHook.parentNode.sid)
                 {
                     blueHook.Rebirth(true);
                 }
-                if (res1.sid == redHook.parentNode.sid)
+                if (resView.sid == redHook.parentNode.sid)
                 {
                     redHook.Rebirth(true);
                 }
@@ -691,7 +691,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
     {
         GameObject line = GameObject.Instantiate(linePrefab);
         line.transform.SetParent(cvsLine.transform, false);
-        bool isWait = false;
+        bool deleteWhenEnd = false;
         //检查线头是否已经被相同线头的其他线所经过了
         for (int i = 0; i < linkList.Count; i++)
         {
@@ -701,13 +701,13 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
             if ((view.startNode.sid == startView.sid && view.endNode.sid == endView.sid) ||
                 (view.startNode.sid == endView.sid && view.endNode.sid == startView.sid))
             {
-                isWait = true;
+                deleteWhenEnd = true;
                 break;
             }
         }
 
         LinkView l = new LinkView(line);
-        l.SetData(playerType, startView, endView, isWait);
+        l.SetData(playerType, startView, endView, deleteWhenEnd);
         linkList.Add(l);
     }
 
