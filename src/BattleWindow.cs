@@ -72,14 +72,14 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
         // Hooks are found under their player objects, so each player must be built before its
         // hook.
         blueHook = new HookView(Util.GetChildControl<Transform>(bluePlayer.gameObject, "imgHook").gameObject, PlayerType.Blue);
-        blueRes = Util.GetChildControl<Text>(gameObject.gameObject, "cvsBattle/cvsRes/cvsPlayer1/playerRes/ResText");
-        blueLiquid = Util.GetChildControl<Image>(gameObject.gameObject, "cvsBattle/cvsRes/cvsPlayer1/playerRes/ResMask/Liquid");
+        blueRes = Util.GetChildControl<Text>(gameObject, "cvsBattle/cvsRes/cvsPlayer1/playerRes/ResText");
+        blueLiquid = Util.GetChildControl<Image>(gameObject, "cvsBattle/cvsRes/cvsPlayer1/playerRes/ResMask/Liquid");
 
         //init red
         redPlayer = new PlayerView(Util.GetChildControl<Transform>(gameObject, "cvsBattle/cvsRes/cvsPlayer2").gameObject, PlayerType.Red);
         redHook = new HookView(Util.GetChildControl<Transform>(redPlayer.gameObject, "imgHook").gameObject, PlayerType.Red);
-        redRes = Util.GetChildControl<Text>(gameObject.gameObject, "cvsBattle/cvsRes/cvsPlayer2/playerRes/ResText");
-        redLiquid = Util.GetChildControl<Image>(gameObject.gameObject, "cvsBattle/cvsRes/cvsPlayer2/playerRes/ResMask/Liquid");
+        redRes = Util.GetChildControl<Text>(gameObject, "cvsBattle/cvsRes/cvsPlayer2/playerRes/ResText");
+        redLiquid = Util.GetChildControl<Image>(gameObject, "cvsBattle/cvsRes/cvsPlayer2/playerRes/ResMask/Liquid");
 
         linePrefab = Singleton<LocalAssetMgr>.Instance.Load_Prefab("linePrefab");
 

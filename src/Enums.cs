@@ -6,9 +6,6 @@ namespace Enums
         Red,
     }
 
-    /// <summary>
-    /// Rotate must stay 0: HookView.Hook fires only from the value 0.
-    /// </summary>
     public enum HookState
     {
         Rotate,

@@ -280,8 +280,8 @@ public class HookView
     public void Hook()
     {
 
-        // Firing is ignored unless the state has underlying value 0.
-        if (hookState != 0)
+        // Firing is ignored unless the hook is swinging.
+        if (hookState != HookState.Rotate)
         {
             return;
         }

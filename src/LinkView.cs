@@ -93,7 +93,7 @@ public class LinkView
         endNode = _endNode;
         deleteWhenEnd = _deleteWhenEnd;
 
-        distance = Vector3.Distance(startNode.gameObject.transform.position, endNode.gameObject.transform.position) * 1f / globalScale;
+        distance = Vector3.Distance(startNode.gameObject.transform.position, endNode.gameObject.transform.position) / globalScale;
         // SetWidth reads startNode, so it must be assigned first.
         SetWidth(0);
 
