@@ -17,6 +17,6 @@ public class AdButton : MonoBehaviour {
 	/// </summary>
 	public void showAd () {
 
-		Singleton<AdManager>.Instance.GameOver();
+		AdManager.Instance.GameOver();
 	}
 }

@@ -81,7 +81,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
         redRes = Util.GetChildControl<Text>(gameObject, "cvsBattle/cvsRes/cvsPlayer2/playerRes/ResText");
         redLiquid = Util.GetChildControl<Image>(gameObject, "cvsBattle/cvsRes/cvsPlayer2/playerRes/ResMask/Liquid");
 
-        linePrefab = Singleton<LocalAssetMgr>.Instance.Load_Prefab("linePrefab");
+        linePrefab = LocalAssetMgr.Instance.Load_Prefab("linePrefab");
 
         blueHp = Util.GetChildControl<HpProxy>(gameObject, "cvsBattle/cvsHead/cvsBlueHp");
         redHp = Util.GetChildControl<HpProxy>(gameObject, "cvsBattle/cvsHead/cvsRedHp");
@@ -135,7 +135,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
             pause = !start;
             if (!start)
             {
-                Singleton<AdManager>.Instance.GameOver();
+                AdManager.Instance.GameOver();
             }
         }
     }
@@ -379,7 +379,7 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
     {
         //先判定是否胜利
         // Decided once: the result stays shown, and nothing more is drained, until Restart or Back.
-        if (BaseWindowWrapper<ResultWindow>.Instance.gameObject.activeSelf)
+        if (ResultWindow.Instance.gameObject.activeSelf)
         {
             return;
         }
@@ -389,14 +389,14 @@ public class BattleWindow : BaseWindowWrapper<BattleWindow>
             StopMatch();
             // Blue's score is 1000 minus red's store; for example, red at 120 gives 880. A red win
             // passes 0.
-            BaseWindowWrapper<ResultWindow>.Instance.OpenWindow(true, 1000 - (int)redPlayer.GetRes());
+            ResultWindow.Instance.OpenWindow(true, 1000 - (int)redPlayer.GetRes());
             return;
         }
 
         if (redPlayer.GetRes() > 499.9)
         {
             StopMatch();
-            BaseWindowWrapper<ResultWindow>.Instance.OpenWindow(false, 0);
+            ResultWindow.Instance.OpenWindow(false, 0);
             return;
         }
 

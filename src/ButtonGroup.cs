@@ -13,22 +13,22 @@ public class ButtonGroup : MonoBehaviour {
 	}
 
 	public void Rate () {
-		SingletonMonoBehavior<HWManager>.Instance.OpenRateUrl();
+		HWManager.Instance.OpenRateUrl();
 	}
 
 	public void Rank () {
-		SingletonMonoBehavior<HWManager>.Instance.OpenRankUrl();
+		HWManager.Instance.OpenRankUrl();
 	}
 
 	public void More () {
-		SingletonMonoBehavior<HWManager>.Instance.OpenMoreUrl();
+		HWManager.Instance.OpenMoreUrl();
 	}
 
 	public void Reward () {
         // Set the callback before showing, since either network invokes it on reward; each press
         // replaces the earlier one.
-        Singleton<AdManager>.Instance.CompleteRewardedAd = CompleteRewardedAd;
-        Singleton<AdManager>.Instance.GameReward();
+        AdManager.Instance.CompleteRewardedAd = CompleteRewardedAd;
+        AdManager.Instance.GameReward();
 	}
     public void CompleteRewardedAd() {
         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 200);

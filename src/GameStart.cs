@@ -13,8 +13,8 @@ public class GameStart : MonoBehaviour
 
     void Start()
     {
-        Singleton<AdManager>.Instance.Init(interstitialId, rewardvideoId, interval);
-        Singleton<GameAnalytics>.Instance.Init(appKey);
+        AdManager.Instance.Init(interstitialId, rewardvideoId, interval);
+        GameAnalytics.Instance.Init(appKey);
         WindowMgr.Instance.OpenWindow<StartWindow>();
         WindowMgr.Instance.OpenWindow<SettingWindow>();
     }

@@ -27,7 +27,7 @@ public class PoolMgr : Singleton<PoolMgr>
         FlashProxy effect = pools[name].Find(e => e != null && !e.gameObject.activeSelf);
         if (effect == null)
         {
-            effect = GameObject.Instantiate(Singleton<LocalAssetMgr>.Instance.Load_Prefab(name)).GetComponent<FlashProxy>();
+            effect = GameObject.Instantiate(LocalAssetMgr.Instance.Load_Prefab(name)).GetComponent<FlashProxy>();
             pools[name].Add(effect);
         }
         effect.transform.SetParent(parent, false);

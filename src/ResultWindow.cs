@@ -45,7 +45,7 @@ public class ResultWindow : BaseWindowWrapper<ResultWindow>
     void OnRestartClick()
     {
         // Restart runs before this window closes, while the battle window is still open.
-        BaseWindowWrapper<BattleWindow>.Instance.Restart();
+        BattleWindow.Instance.Restart();
         WindowMgr.Instance.CloseWindow<ResultWindow>();
     }
 

@@ -43,15 +43,15 @@ public class SettingWindow : BaseWindowWrapper<SettingWindow>
 
     void OnChineseClick()
     {
-        SingletonMonoBehavior<SoundManager>.Instance.PlaySound("click");
+        SoundManager.Instance.PlaySound("click");
         RefLanguage.CurLang = SystemLanguage.Chinese;
-        Singleton<WindowMgr>.Instance.CloseWindow<SettingWindow>();
+        WindowMgr.Instance.CloseWindow<SettingWindow>();
     }
 
     void OnEnglishClick()
     {
-        SingletonMonoBehavior<SoundManager>.Instance.PlaySound("click");
+        SoundManager.Instance.PlaySound("click");
         RefLanguage.CurLang = SystemLanguage.English;
-        Singleton<WindowMgr>.Instance.CloseWindow<SettingWindow>();
+        WindowMgr.Instance.CloseWindow<SettingWindow>();
     }
 }

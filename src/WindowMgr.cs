@@ -19,7 +19,7 @@ public class WindowMgr : Singleton<WindowMgr>
             uiRoot = new GameObject("UIRoot").transform;
             uiRoot.localScale = new Vector3(0.01f, 0.01f, 0.01f);
         }
-        GameObject window = GameObject.Instantiate(Singleton<LocalAssetMgr>.Instance.Load_Prefab(typeof(T).Name));
+        GameObject window = GameObject.Instantiate(LocalAssetMgr.Instance.Load_Prefab(typeof(T).Name));
         window.name = typeof(T).Name;
         window.transform.SetParent(uiRoot, false);
         window.SetActive(false);

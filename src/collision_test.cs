@@ -27,7 +27,7 @@ public class collision_test : MonoBehaviour
     void Update()
     {
         d.transform.position = dv;
-        if (Singleton<ToolMgr>.Instance.IsIntersect(av, dv, bv, cv))
+        if (ToolMgr.Instance.IsIntersect(av, dv, bv, cv))
         {
             color = Color.red;
         }

@@ -195,7 +195,7 @@ public class JobTests
     [Fact]
     public void AdButtonShowsAnAdEveryIntervalRounds()
     {
-        AdManager ads = Singleton<AdManager>.Instance;
+        AdManager ads = AdManager.Instance;
         ads.Interval = 1;
         ads.GameOver();
         ads.Interval = 3;

@@ -116,7 +116,7 @@ public class RuleTests
     [Fact]
     public void AdHandOffEndsAfterFiveHopsWithNoAdsAnywhere()
     {
-        AdManager ads = Singleton<AdManager>.Instance;
+        AdManager ads = AdManager.Instance;
         ads.Interval = 1;
         Advertisement.hasAds = false;
         admob.Admob.hasAds = false;
@@ -170,7 +170,7 @@ public class RuleTests
     [Fact]
     public void SegmentsIntersectWhenTheyCrossOrTouch()
     {
-        ToolMgr tool = Singleton<ToolMgr>.Instance;
+        ToolMgr tool = ToolMgr.Instance;
         Assert.True(tool.IsIntersect(new Vector3(0, 0, 0), new Vector3(2, 2, 0), new Vector3(0, 2, 0), new Vector3(2, 0, 0)));
         Assert.False(tool.IsIntersect(new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(1, 1, 0)));
         Assert.True(tool.IsIntersect(new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(1, 0, 0), new Vector3(1, 1, 0)));
